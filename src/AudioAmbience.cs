@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it has no behaviour of its own.
+/// </summary>
+public class AudioAmbience : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}
