@@ -70,9 +70,10 @@ namespace UnityEngine
 				Send(Behaviour, "Start");
 			}
 			foreach(var Body in Live<Rigidbody>()) { Body.transform.position += Body.velocity * FrameTime; }
-			foreach(var Trigger in Live<Collider>().Where(c => c.isTrigger))
+			var Colliders = Live<Collider>();
+			foreach(var Trigger in Colliders.Where(c => c.isTrigger))
 			{
-				foreach(var Other in Live<Collider>().Where(c => c.rigidbody != null))
+				foreach(var Other in Colliders.Where(c => c.rigidbody != null))
 				{
 					var Reach = Trigger.radius + Other.radius;
 					if((Trigger.transform.position - Other.transform.position).magnitude > Reach) { Inside.Remove((Trigger, Other)); }
