@@ -90,7 +90,7 @@ public static class Program
 	/// <summary>Top down, north (+z) up, one character a 20-unit tile.</summary>
 	private static void Map()
 	{
-		var Shown = Engine.Objects.SelectMany(g => Marks.Where(m => m.Name == g.name).Select(m => (Object: g, Mark: m))).OrderBy(s => Array.IndexOf(Marks, s.Mark)).ToList();
+		var Shown = Marks.SelectMany(m => Engine.Objects.Where(g => g.name == m.Name).Select(g => (Object: g, Mark: m))).ToList();
 		int Size = Shown.Max(s => Math.Max(Math.Abs(Tile(s.Object.transform.position.x)), Math.Abs(Tile(s.Object.transform.position.z))));
 		var Rows = Enumerable.Range(0, 2 * Size + 1).Select(r => new string(' ', 2 * Size + 1).ToCharArray()).ToArray();
 		foreach(var s in Shown) { Rows[Size - Tile(s.Object.transform.position.z)][Size + Tile(s.Object.transform.position.x)] = s.Mark.Mark; }

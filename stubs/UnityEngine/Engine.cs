@@ -99,9 +99,9 @@ namespace UnityEngine
 		/// <summary>Sends the message to the started behaviours of one object, or of all.</summary>
 		private static void Broadcast(GameObject target, string message, params object[] args)
 		{
-			foreach(var Behaviour in Behaviours().Where(b => b.Started && (target == null || b.gameObject == target)))
+			foreach(var Behaviour in Behaviours().Where(b => b.Started && !b.Gone && (target == null || b.gameObject == target)))
 			{
-				if(!Behaviour.Gone) { Send(Behaviour, message, args); }
+				Send(Behaviour, message, args);
 			}
 		}
 
