@@ -176,7 +176,7 @@ public class GameController : MonoBehaviour {
 			IntroOnEscape();
 		}
 		
-		if(MyGameState == GameState.Death) {RestartLevel(); MyGameState = GameState.WaitDeath;}
+		if(MyGameState == GameState.Death) {RestartLevel(); MyGameState = GameState.GameOn;}
 		
 		if(MyGameState == GameState.WaitDeath) 
 		{
@@ -456,6 +456,7 @@ public class GameController : MonoBehaviour {
 	public void RestartLevel()
 	{
 		DestroyLevel();
+		SpawnNewLevel();
 		InitializeLevel();
 	}
 	

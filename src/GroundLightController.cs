@@ -32,9 +32,9 @@ public class GroundLightController : MonoBehaviour {
 		// Matches on the spawned player's clone name, so renaming the prefab breaks this.
 		if(Other.name == "RigidFirstPerson(Clone)")
 		{
-			if(MyGameController != null && MyGameController.MyGameState == GameController.GameState.GameOn)
+			if(!TurnOff && MyGameController != null && MyGameController.MyGameState == GameController.GameState.GameOn)
 			{
-				// Every light reached while playing opens two more text phases for the chapter.
+				// Every light reached while playing opens two more text phases for the chapter, once.
 				MyGameController.MaxGameOnPhase = MyGameController.MaxGameOnPhase + 2;
 			}
 			

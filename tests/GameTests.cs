@@ -299,17 +299,15 @@ public class GameTests
 	}
 
 	[Fact]
-	public void DeathLeavesThePlayerAloneAtTheStartPoint()
+	public void DeathRebuildsTheForestAndPlayGoesOn()
 	{
 		Play();
-		var Start = Player.transform.position;
-		Player.transform.position = new Vector3(0, 1.475f, 0);
+		var Old = Player;
 		Game.MyGameState = State.Death;
 		Engine.RunFrame();
-		Assert.DoesNotContain(Engine.Objects, g => g.name.StartsWith("Ground"));
-		Assert.Single(Named("RigidFirstPerson(Clone)"));
-		Assert.Equal(Start, Player.transform.position);
-		Engine.Press(KeyCode.Escape);
-		Assert.StartsWith("The Forest|", Until(1));
+		Assert.True(Old == null);
+		CheckForest(7);
+		AtStartPoint(Assert.Single(Named("RigidFirstPerson(Clone)")), 7, 1.475f);
+		Assert.Equal("Chapter 1|Awakening   ", Until(0.55f));
 	}
 }
