@@ -45,11 +45,11 @@ public class GameController : MonoBehaviour {
 	public int Level;
 	
 	private Vector3 TempPos;
-	private Vector3 TempStartPos;
-	private int Temp01;
+	private Vector3 StartPos;
+	private int ObjectNr;
 	private int TempX;
 	private int TempZ;
-	private int Zuffi;
+	private int RandomNumber;
 	
 	private int Step;
 	private int MaxStep;
@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour {
 	private int ObjectNrIntroCamera;
 
 	private GameObject[] AllGameObjects;
-	private Transform SpawnedStep;
+	private Transform SpawnedTransform;
 	private Quaternion SpawnRotation;
     #endregion Vars
 	
@@ -147,19 +147,19 @@ public class GameController : MonoBehaviour {
 				
 				// Noise spawns at a random integer x and z in -19 to 19, two units up, every 45
 				// seconds.
-				Zuffi = Mathf.FloorToInt( Random.value * 20);
-				TempPos.x = Zuffi;
+				RandomNumber = Mathf.FloorToInt( Random.value * 20);
+				TempPos.x = RandomNumber;
 				
-				Zuffi = Mathf.FloorToInt( Random.value * 2);
-				if(Zuffi == 0) {TempPos.x = TempPos.x * -1;}
+				RandomNumber = Mathf.FloorToInt( Random.value * 2);
+				if(RandomNumber == 0) {TempPos.x = TempPos.x * -1;}
 				
 				TempPos.y = 2 ;
 				
-				Zuffi = Mathf.FloorToInt( Random.value * 20);
-				TempPos.z = Zuffi;
+				RandomNumber = Mathf.FloorToInt( Random.value * 20);
+				TempPos.z = RandomNumber;
 				
-				Zuffi = Mathf.FloorToInt( Random.value * 2);
-				if(Zuffi == 0) {TempPos.z = TempPos.z * -1;}
+				RandomNumber = Mathf.FloorToInt( Random.value * 2);
+				if(RandomNumber == 0) {TempPos.z = TempPos.z * -1;}
 
 				Instantiate (RandomNoise, TempPos, SpawnRotation);
 			}
@@ -191,7 +191,7 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	public void InitializeLevel()
 	{
-		TempPos = TempStartPos;
+		TempPos = StartPos;
 		
 		SpawnThePlayer();
 		
@@ -207,21 +207,21 @@ public class GameController : MonoBehaviour {
 		// Lifts the player above the ground tile so it does not spawn inside it.
 		TempPos.y = TempPos.y + 1.475f;
 		
-		SpawnedStep = Instantiate(ThePlayer,TempPos,SpawnRotation) as Transform;
+		SpawnedTransform = Instantiate(ThePlayer,TempPos,SpawnRotation) as Transform;
 		NumberOfGameObjects++;
 		// Unlike the tile spawns, this store has no bound check and would throw if the count
 		// reached 2000.
-		AllGameObjects[NumberOfGameObjects] = SpawnedStep.gameObject;
+		AllGameObjects[NumberOfGameObjects] = SpawnedTransform.gameObject;
 	}
 	
 	public void DestroyLevel()
 	{
-		Temp01 = 1;
+		ObjectNr = 1;
 		// Starts at 1 because slot 0 is never used.
-		while(Temp01 < MaxNumberOfGameObjects)
+		while(ObjectNr < MaxNumberOfGameObjects)
 		{
-				if(AllGameObjects[Temp01] != null){Destroy(AllGameObjects[Temp01]);}
-				Temp01++;
+				if(AllGameObjects[ObjectNr] != null){Destroy(AllGameObjects[ObjectNr]);}
+				ObjectNr++;
 		}
 	
 		NumberOfGameObjects = 0;
@@ -269,8 +269,8 @@ public class GameController : MonoBehaviour {
 				// Offset along the side, in range -(Step-1) to Step-1, so it never lands on a
 				// corner tile.
 				ExtraPos = Mathf.FloorToInt(Random.value * Step);
-				Zuffi = Mathf.FloorToInt( Random.value * 2);
-				if(Zuffi == 0) {ExtraPos = ExtraPos * -1;}
+				RandomNumber = Mathf.FloorToInt( Random.value * 2);
+				if(RandomNumber == 0) {ExtraPos = ExtraPos * -1;}
 				
 				if(Step == MaxStep - 1) // directions
 				{
@@ -283,8 +283,8 @@ public class GameController : MonoBehaviour {
 					while(PlayerPos == ExtraPos)
 					{
 						PlayerPos = Mathf.FloorToInt(Random.value * Step);
-						Zuffi = Mathf.FloorToInt( Random.value * 2);
-						if(Zuffi == 0) {PlayerPos = PlayerPos * -1;}
+						RandomNumber = Mathf.FloorToInt( Random.value * 2);
+						if(RandomNumber == 0) {PlayerPos = PlayerPos * -1;}
 					}
 				} // directions
 			}
@@ -301,8 +301,8 @@ public class GameController : MonoBehaviour {
 				LastExtraDirectionFree = ExtraDirection;
 				
 				ExtraPos = Mathf.FloorToInt(Random.value * Step);
-				Zuffi = Mathf.FloorToInt( Random.value * 2);
-				if(Zuffi == 0) {ExtraPos = ExtraPos * -1;}
+				RandomNumber = Mathf.FloorToInt( Random.value * 2);
+				if(RandomNumber == 0) {ExtraPos = ExtraPos * -1;}
 			}
 			
 			
@@ -336,7 +336,7 @@ public class GameController : MonoBehaviour {
 								
 								// Saves the start point for the next InitializeLevel; if nothing
 								// matches, the previous value stays.
-								if(Step == MaxStep - 1 && TempZ == PlayerPos && SetPlayerHere) { TempStartPos = TempPos; }
+								if(Step == MaxStep - 1 && TempZ == PlayerPos && SetPlayerHere) { StartPos = TempPos; }
 							}
 						}
 						else // Paso impar Empty
@@ -383,7 +383,7 @@ public class GameController : MonoBehaviour {
 							{
 								SpawnGroundEmpty();
 								
-								if(Step == MaxStep - 1 && TempX == PlayerPos && SetPlayerHere) { TempStartPos = TempPos; }
+								if(Step == MaxStep - 1 && TempX == PlayerPos && SetPlayerHere) { StartPos = TempPos; }
 							}
 						}
 						else // Paso impar Empty
@@ -419,13 +419,13 @@ public class GameController : MonoBehaviour {
 	
 	private void SpawnGroundEmpty()
 	{
-		SpawnedStep = Instantiate(GroundEmpty,TempPos,SpawnRotation) as Transform;
+		SpawnedTransform = Instantiate(GroundEmpty,TempPos,SpawnRotation) as Transform;
 		NumberOfGameObjects++;
 		// When the array is full the object still exists but is not tracked, so DestroyLevel will
 		// not remove it.
 		if(NumberOfGameObjects < MaxNumberOfGameObjects)
 		{
-			AllGameObjects[NumberOfGameObjects] = SpawnedStep.gameObject;
+			AllGameObjects[NumberOfGameObjects] = SpawnedTransform.gameObject;
 		}
 	}
 	
@@ -435,21 +435,21 @@ public class GameController : MonoBehaviour {
 		
 		// The light sits two units above the ground tile spawned just before.
 		TempPos.y = 2;
-		SpawnedStep = Instantiate(GroundEmptyLight,TempPos,SpawnRotation) as Transform;
+		SpawnedTransform = Instantiate(GroundEmptyLight,TempPos,SpawnRotation) as Transform;
 		NumberOfGameObjects++;
 		if(NumberOfGameObjects < MaxNumberOfGameObjects)
 		{
-			AllGameObjects[NumberOfGameObjects] = SpawnedStep.gameObject;
+			AllGameObjects[NumberOfGameObjects] = SpawnedTransform.gameObject;
 		}
 	}
 	
 	private void SpawnGroundTrees()
 	{
-		SpawnedStep = Instantiate(GroundTree,TempPos,SpawnRotation) as Transform;
+		SpawnedTransform = Instantiate(GroundTree,TempPos,SpawnRotation) as Transform;
 		NumberOfGameObjects++;
 		if(NumberOfGameObjects < MaxNumberOfGameObjects)
 		{
-			AllGameObjects[NumberOfGameObjects] = SpawnedStep.gameObject;
+			AllGameObjects[NumberOfGameObjects] = SpawnedTransform.gameObject;
 		}
 	}
 	
@@ -604,12 +604,12 @@ public class GameController : MonoBehaviour {
 		SpawnNewLevel();
 		
 		SpawnRotation = Quaternion.Euler(0,0,0);
-		TempPos = TempStartPos;
+		TempPos = StartPos;
 		TempPos.y = TempPos.y + 1.48f ;
-		SpawnedStep = Instantiate(IntroCamera,TempPos,SpawnRotation) as Transform;
+		SpawnedTransform = Instantiate(IntroCamera,TempPos,SpawnRotation) as Transform;
 		NumberOfGameObjects++;
 		// Stored without a bound check; it relies on the level leaving slots free.
-		AllGameObjects[NumberOfGameObjects] = SpawnedStep.gameObject;
+		AllGameObjects[NumberOfGameObjects] = SpawnedTransform.gameObject;
 		// Stores the slot so StopIntro can destroy only the camera.
 		ObjectNrIntroCamera = NumberOfGameObjects;
 		
