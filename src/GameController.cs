@@ -121,7 +121,7 @@ public class GameController : MonoBehaviour {
 			
 			// The last chapter runs 12 text phases; other chapters start at 4 and grow by 2 each
 			// time a light is reached.
-			if(Level == 4) { MaxGameOnPhase = 12; }
+			if(Level == MaxLevel) { MaxGameOnPhase = 12; }
 			else { MaxGameOnPhase = 4; }
 			
 			MyGameState = GameState.GameOn;
@@ -139,7 +139,7 @@ public class GameController : MonoBehaviour {
 			if(Level == 2 && GamePhase == 10) {MyGameState = GameState.LevelUp; TimeNextAction = Time.time + 4f;}
 			if(Level == 3 && GamePhase == 12) {MyGameState = GameState.LevelUp; TimeNextAction = Time.time + 4f;}
 			// In the finished last chapter Escape quits instead of returning to the intro.
-			if(Level == 4 && GamePhase >= 12) {QuitApplicationOnEscape();} else {IntroOnEscape();}
+			if(Level == MaxLevel && GamePhase >= 12) {QuitApplicationOnEscape();} else {IntroOnEscape();}
 
 			if(Time.time >= TimeNextRandomNoise)
 			{
